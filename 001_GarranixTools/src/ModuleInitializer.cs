@@ -8,6 +8,7 @@ namespace Garranix.Tools
     /// </summary>
     internal class ModuleInitializer
     {
+        [System.Runtime.CompilerServices.ModuleInitializer]
         public static void Run()
         {
            AppDomain.CurrentDomain.AssemblyResolve +=CurrentDomainAssemblyResolve; 
@@ -36,4 +37,9 @@ namespace Garranix.Tools
             }
         }
     }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    internal sealed class ModuleInitializerAttribute : Attribute { }
 }

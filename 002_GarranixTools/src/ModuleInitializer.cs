@@ -6,6 +6,7 @@ namespace Garranix.Tools
 {
 	internal class ModuleInitializer
 	{
+		[System.Runtime.CompilerServices.ModuleInitializer]
 		public static void Run()
 		{
 			AppDomain.CurrentDomain.AssemblyResolve += (CurrentDomainAssemblyResolve);;
@@ -54,4 +55,9 @@ namespace Garranix.Tools
 			}
 		}
 	}
+}
+
+namespace System.Runtime.CompilerServices
+{
+	internal sealed class ModuleInitializerAttribute : Attribute { }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.Data.SqlClient;
 using Garranix.Classes;
 
 namespace Garranix.Tools
@@ -50,6 +51,24 @@ namespace Garranix.Tools
             if (nExitCode!= 0)
             {
                 throw new Exception(string.Format("{0}: {1} {2}", nExitCode, str, output));
+            }
+        }
+
+        /// <summary>
+        /// Runs the resource script of that name on the connection, with the parameters given as
+        /// pairs of name and value, and logs it.
+        /// </summary>
+        public static void RunScript(SqlConnection connection, string name, params string[] parameters)
+        {
+            TheLog.WriteLine("Running script {0}", name);
+            using (SqlCommand command = new SqlCommand(Properties.Resources.ResourceManager.GetString(name), connection))
+            {
+                for (int i = 0; i < parameters.Length; i += 2)
+                {
+                    TheLog.WriteLine("{0} = {1}", parameters[i], parameters[i + 1]);
+                    command.Parameters.AddWithValue(parameters[i], parameters[i + 1]);
+                }
+                command.ExecuteNonQuery();
             }
         }
 

@@ -11,5 +11,13 @@ namespace Garranix.Tools.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=(local);Integrated Security=True")]
+        public string SQLServer {
+            get {
+                return ((string)(this["SQLServer"]));
+            }
+        }
     }
 }

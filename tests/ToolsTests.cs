@@ -39,6 +39,7 @@ namespace Garranix.Tests
             Exception ex = Assert.Throws<Exception>(() => RunConsoleProcess("sh", "-c \"echo out; exit 3\"", out output));
             Assert.Equal("3:  out\n", ex.Message);
             Assert.Equal("out\n", output);
+            RunConsoleProcess("sh", "-c \"head -c 99999 /dev/zero >&2\"", out output);
         }
 
         [Fact]

@@ -28,9 +28,10 @@ namespace Garranix.Tools
             si.UseShellExecute = false;
             si.RedirectStandardOutput = true;
             si.RedirectStandardError = true;
-            Process proc = Process.Start(si);
+            using Process proc = Process.Start(si);
+            var error = proc.StandardError.ReadToEndAsync();
             output = proc.StandardOutput.ReadToEnd();
-            string str = proc.StandardError.ReadToEnd();
+            string str = error.Result;
             proc.WaitForExit();
             int nExitCode = -1;
             try

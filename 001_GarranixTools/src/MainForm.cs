@@ -17,28 +17,28 @@ namespace Garranix.Tools
         private readonly CheckBox[] boxes;
         private readonly PictureBox[] icons;
         private SqlConnection connection;
+        private readonly (string Text, bool Checked, Action<SqlConnection> Run)[] rows =
+        {
+            ("SQL security", true, c => Steps.UpdateSQLSecurity(ref c)),
+            ("SQL Server configuration", true, c => Steps.ConfigSQLServer(ref c)),
+            ("Report server", false, c => Tools.RunScript(c, nameof(Resources.ConfigReportServer))),
+            ("Schedule maintenance", false, c => Tools.RunScript(c, nameof(Resources.SheduleMaintenance), "@command", Resources.ACA)),
+            ("Remove maintenance", false, c => Tools.RunScript(c, nameof(Resources.removeMaintenance))),
+            ("Schedule VSS maintenance", false, c => Tools.RunScript(c, nameof(Resources.SheduleVSSMaintenance), "@command", Resources.VSS)),
+            ("Remove VSS maintenance", false, c => Tools.RunScript(c, nameof(Resources.removeVssMaintenance))),
+            ("Firewall rules", true, c => Steps.SetFireWallRules(ref c)),
+            ("Event logs", true, c => TORLADORToolsInner.ConfigureComputer(false)),
+        };
 
         public MainForm()
         {
-            var rows = new (string Text, bool Checked, Action<SqlConnection> Run)[]
-            {
-                ("SQL security", true, c => Steps.UpdateSQLSecurity(ref c)),
-                ("SQL Server configuration", true, c => Steps.ConfigSQLServer(ref c)),
-                ("Report server", false, c => Tools.RunScript(c, nameof(Resources.ConfigReportServer))),
-                ("Schedule maintenance", false, c => Tools.RunScript(c, nameof(Resources.SheduleMaintenance), "@command", Resources.ACA)),
-                ("Remove maintenance", false, c => Tools.RunScript(c, nameof(Resources.removeMaintenance))),
-                ("Schedule VSS maintenance", false, c => Tools.RunScript(c, nameof(Resources.SheduleVSSMaintenance), "@command", Resources.VSS)),
-                ("Remove VSS maintenance", false, c => Tools.RunScript(c, nameof(Resources.removeVssMaintenance))),
-                ("Firewall rules", true, c => Steps.SetFireWallRules(ref c)),
-                ("Event logs", true, c => TORLADORToolsInner.ConfigureComputer(false)),
-            };
             Text = "Garranix Tools";
             ClientSize = new Size(280, 50 + rows.Length * 26);
             boxes = new CheckBox[rows.Length];
             icons = new PictureBox[rows.Length];
             for (int i = 0; i < rows.Length; i++)
             {
-                boxes[i] = new CheckBox { Text = rows[i].Text, Checked = rows[i].Checked, Tag = rows[i].Run, Location = new Point(12, 12 + i * 26), Width = 220 };
+                boxes[i] = new CheckBox { Text = rows[i].Text, Checked = rows[i].Checked, Location = new Point(12, 12 + i * 26), Width = 220 };
                 icons[i] = new PictureBox { Location = new Point(250, 16 + i * 26), Size = new Size(16, 16) };
                 Controls.Add(boxes[i]);
                 Controls.Add(icons[i]);
@@ -59,7 +59,7 @@ namespace Garranix.Tools
                     continue;
                 int row = i;
                 SetStatus(row, Status.Running);
-                SetStatus(row, Tools.Background(() => Try(boxes[row].Text, () => ((Action<SqlConnection>)boxes[row].Tag)(connection))) ? Status.Success : Status.Failed);
+                SetStatus(row, Tools.Background(() => Try(boxes[row].Text, () => rows[row].Run(connection))) ? Status.Success : Status.Failed);
             }
         }
 

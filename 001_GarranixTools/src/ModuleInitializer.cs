@@ -32,8 +32,7 @@ namespace Garranix.Tools
                 // A single Read may return fewer bytes than requested, leaving the tail zero.
                 stream.Read(data, 0, data.Length);
 
-                var result = Assembly.Load(data);
-                return result;
+                return Assembly.Load(data);
             }
         }
     }

@@ -9,13 +9,13 @@ namespace Garranix.Tools
 		[System.Runtime.CompilerServices.ModuleInitializer]
 		public static void Run()
 		{
-			AppDomain.CurrentDomain.AssemblyResolve += (CurrentDomainAssemblyResolve);;
+			AppDomain.CurrentDomain.AssemblyResolve += CurrentDomainAssemblyResolve;
 		}
 		
 		// Return an embedded file listed in resources based on filename
 		private static Assembly CurrentDomainAssemblyResolve(object sender, ResolveEventArgs args)
 		{
-			string sNamespace = typeof(Garranix.Tools.ModuleInitializer).Namespace;
+			string sNamespace = typeof(ModuleInitializer).Namespace;
 			
 			// Only the simple name from the requested identity is used, so any version or culture
 			// asked for maps to the same embedded resource.
@@ -49,9 +49,7 @@ namespace Garranix.Tools
 				
 				stream.Read(block, 0, block.Length);
 				
-				Assembly myAssembly = Assembly.Load(block);
-				
-				return myAssembly;
+				return Assembly.Load(block);
 			}
 		}
 	}

@@ -4,8 +4,6 @@ using System.Security.Principal;
 
 using Garranix.Classes;
 
-using Garranix.Tools;
-
 namespace Garranix.Tools
 {
     static class Program
@@ -34,7 +32,7 @@ namespace Garranix.Tools
                     Application.SetCompatibleTextRenderingDefault(false);
 
                     // Blocks until the main window closes.
-                    Application.Run(new Garranix.Tools.MainForm());
+                    Application.Run(new MainForm());
                 }
                 catch (Exception e)
                 {

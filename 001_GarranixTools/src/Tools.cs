@@ -77,7 +77,7 @@ namespace Garranix.Tools
         /// Runs start on a worker thread while pumping window messages so the form stays
         /// responsive; returns start's result once the thread ends.
         /// </summary>
-        public static bool Background(Tools.BackgroundProcess start)
+        public static bool Background(BackgroundProcess start)
         {
             bool ret = false;
             Thread oThread = new Thread(() =>
